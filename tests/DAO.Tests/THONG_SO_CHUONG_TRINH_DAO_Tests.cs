@@ -1,0 +1,26 @@
+using System.Data;
+using DTO;
+using Xunit;
+
+namespace DAO.Tests
+{
+    public class THONG_SO_CHUONG_TRINH_DAO_Tests : DU_LIEU_MAU
+    {
+        [Fact]
+        public void ThietLapNguoiDung_ThemLietKeSuaXoa()
+        {
+            THONG_SO_CHUONG_TRINH_DAO dao = new THONG_SO_CHUONG_TRINH_DAO("VN");
+            Assert.Equal(1, dao.insert_DAO(new THONG_SO_CHUONG_TRINH_DTO { Loaithietlap = "NGUOI_DUNG", Manguoidung = "ND01", Mangonngu = "VN", Maskin = "1", Giatri = "True" }));
+
+            DataTable bang = dao.getAllTHIETLAPNGUOIDUNG_DAO();
+            Assert.Single(bang.Rows);
+            Assert.Equal(new object[] { "ND01", "VN", "1", "True" }, bang.Rows[0].ItemArray);
+
+            Assert.Equal(1, dao.update_DAO(new THONG_SO_CHUONG_TRINH_DTO { Manguoidung = "ND01", Mangonngu = "EN", Maskin = "2", Giatri = "False" }));
+            Assert.Equal(new object[] { "ND01", "EN", "2", "False" }, dao.getAllTHIETLAPNGUOIDUNG_DAO().Rows[0].ItemArray);
+
+            Assert.Equal(1, dao.delete_DAO(new THONG_SO_CHUONG_TRINH_DTO { Manguoidung = "ND01" }));
+            Assert.Empty(dao.getAllTHIETLAPNGUOIDUNG_DAO().Rows);
+        }
+    }
+}
