@@ -100,7 +100,7 @@ namespace DAO
 					XmlNode nodeTheCo_QTr = nodeTheCo.ChildNodes[1];
 					for (int i = 0; i < nodeTheCo_QTr.ChildNodes.Count; i++)
 					{
-						theCo += string.Format("Den {0}:", (i + 1));
+						theCo += string.Format("Trang {0}:", (i + 1));
 						theCo += EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(nodeTheCo_QTr.ChildNodes[i].Attributes["Ten"].Value)
 							+ EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(nodeTheCo_QTr.ChildNodes[i].Attributes["Dong"].Value)
 							+ EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(nodeTheCo_QTr.ChildNodes[i].Attributes["Cot"].Value);

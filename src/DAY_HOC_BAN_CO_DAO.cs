@@ -83,7 +83,7 @@ namespace DAO
 
         /// <summary>
         /// Builds a step with the child order TUA_DE, NOI_DUNG, HINH_ANH, which the positional
-        /// reads rely on. Values are written as given, unlike update_DAO, which encrypts them.
+        /// reads rely on. Values are written as given, as update_DAO writes them.
         /// </summary>
         private XmlElement InsertNewNode(XmlDocument xmlDocument, DAY_HOC_BAN_CO_DTO Object)
         {
@@ -136,12 +136,9 @@ namespace DAO
                 // GetNode returns null when no step has this Stt, so the next line throws and the
                 // method returns 0.
                 XmlNode xmlNode = GetNode(xmlNodeList, "Stt", Object.Stt.ToString());
-                // Stored values become the output of EncryptString, while getAll returns attribute
-                // text unchanged. Reading back an updated step therefore yields that output and
-                // not the plain text.
-                xmlNode.ChildNodes.Item(0).Attributes["TuaDe"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Tuade);
-                xmlNode.ChildNodes.Item(1).Attributes["Nd"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Noidung);
-                xmlNode.ChildNodes.Item(2).Attributes["DuongDan"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Duongdan);
+                xmlNode.ChildNodes.Item(0).Attributes["TuaDe"].Value = Object.Tuade;
+                xmlNode.ChildNodes.Item(1).Attributes["Nd"].Value = Object.Noidung;
+                xmlNode.ChildNodes.Item(2).Attributes["DuongDan"].Value = Object.Duongdan;
                 doc.Save(fileName);
                 return 1;
             }

@@ -128,11 +128,9 @@ namespace DAO
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("BUOC");
                 // A null result for an unknown Stt makes the following writes throw, giving 0.
                 XmlNode xmlNode = GetNode(xmlNodeList, "Stt", Object.Stt.ToString());
-                // Values written here pass through EncryptString, so after an update getAll shows
-                // the stored output and not the entered text.
-                xmlNode.ChildNodes.Item(0).Attributes["TuaDe"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Tuade);
-                xmlNode.ChildNodes.Item(1).Attributes["Nd"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Noidung);
-                xmlNode.ChildNodes.Item(2).Attributes["DuongDan"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Duongdan);
+                xmlNode.ChildNodes.Item(0).Attributes["TuaDe"].Value = Object.Tuade;
+                xmlNode.ChildNodes.Item(1).Attributes["Nd"].Value = Object.Noidung;
+                xmlNode.ChildNodes.Item(2).Attributes["DuongDan"].Value = Object.Duongdan;
                 doc.Save(fileName);
                 return 1;
             }

@@ -144,8 +144,7 @@ namespace DAO
 
         /// <summary>
         /// Matches the step by Stt text, and only the first one found, although both sections may
-        /// reuse a number. The attributes are read on BUOC itself, while insert puts them on child
-        /// elements.
+        /// reuse a number. The values are written on the TUA_DE, NOI_DUNG and HINH_ANH children.
         /// </summary>
         public int update_DAO(DAY_HOC_GHI_CHEP_DTO Object)
         {
@@ -156,9 +155,9 @@ namespace DAO
                 xmlDocument.Load(fileName);
                 XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("BUOC");
                 XmlNode node = GetNode(xmlNodeList, "Stt", Object.Stt.ToString());
-                node.Attributes["TuaDe"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Tuade);
-                node.Attributes["Nd"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Noidung);
-                node.Attributes["DuongDan"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Duongdan);
+                node.ChildNodes.Item(0).Attributes["TuaDe"].Value = Object.Tuade;
+                node.ChildNodes.Item(1).Attributes["Nd"].Value = Object.Noidung;
+                node.ChildNodes.Item(2).Attributes["DuongDan"].Value = Object.Duongdan;
                 xmlDocument.Save(fileName);
                 return 1;
             }

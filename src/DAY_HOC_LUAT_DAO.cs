@@ -14,7 +14,7 @@ namespace DAO
     public class DAY_HOC_LUAT_DAO
     {
         #region Global
-        private string tableName = "DAY_HOC_DI_QUAN";
+        private string tableName = "DAY_HOC_LUAT";
         private string fileName = string.Empty;
         #endregion
         #region Constructor

@@ -138,9 +138,9 @@ namespace DAO
             }
         }
         /// <summary>
-        /// Finds the skin by MaSkin and writes encrypted values. Trang, Den, MaQuanCo and HinhAnh
-        /// are read here from SKIN itself, while InsertNewNode puts them on child elements, so a
-        /// missing attribute throws and the result is 0.
+        /// Finds the skin by MaSkin and writes the values as given, in the places that
+        /// InsertNewNode puts them: Trang and Den on OCO, MaQuanCo and HinhAnh on the first
+        /// HA_QUANCO.
         /// </summary>
         public int update_DAO(GIAO_DIEN_BAN_CO_DTO Object)
         {
@@ -153,12 +153,12 @@ namespace DAO
                 // GetNode returns null when no MaSkin matches; the next line then throws and the
                 // method returns 0 without saving.
                 XmlNode skinNode = GetNode(skinNodes, "MaSkin", Object.Maskin);
-                skinNode.Attributes["Ten"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Ten);
-                skinNode.Attributes["Thumbnail"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Thumbnail);
-                skinNode.Attributes["Trang"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Trang);
-                skinNode.Attributes["Den"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Den);
-                skinNode.Attributes["MaQuanCo"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Maquanco);
-                skinNode.Attributes["HinhAnh"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Hinhanh);
+                skinNode.Attributes["Ten"].Value = Object.Ten;
+                skinNode.Attributes["Thumbnail"].Value = Object.Thumbnail;
+                skinNode.ChildNodes.Item(0).Attributes["Trang"].Value = Object.Trang;
+                skinNode.ChildNodes.Item(0).Attributes["Den"].Value = Object.Den;
+                skinNode.ChildNodes.Item(1).ChildNodes[0].Attributes["MaQuanCo"].Value = Object.Maquanco;
+                skinNode.ChildNodes.Item(1).ChildNodes[0].Attributes["HinhAnh"].Value = Object.Hinhanh;
                 xmlDocument.Save(fileName);
                 return 1;
             }

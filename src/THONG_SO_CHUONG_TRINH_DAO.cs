@@ -72,9 +72,7 @@ namespace DAO
             else
             {
                 NodeP1 = xmlDocument.CreateElement("HE_THONG");
-                // The trailing space in the element name makes CreateElement throw, so this branch
-                // cannot build a node.
-                XmlElement NodeP2 = xmlDocument.CreateElement("DIEM_TRU ");
+                XmlElement NodeP2 = xmlDocument.CreateElement("DIEM_TRU");
 
                 NodeP2.SetAttribute("DiSai", Object.Disai.ToString());
                 NodeP2.SetAttribute("GoiY", Object.Goiy);

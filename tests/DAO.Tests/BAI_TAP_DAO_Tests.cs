@@ -61,7 +61,7 @@ namespace DAO.Tests
             Assert.Equal("1", dong["LoaiBaiTap"]);
             Assert.Equal("Tìm nước chiếu", dong["GoiYBaiTap"]);
             Assert.Equal("goiy.mp3", dong["DuongDanFileAmThanh"]);
-            Assert.StartsWith("Den 1:Vua85", (string)dong["TheCo"]);
+            Assert.Equal("Den 1:Vua85Trang 1:Hau14", dong["TheCo"]);
             Assert.Equal("Bien 1:Nuoc Di 1:41", dong["DanhSachBien"]);
         }
     }

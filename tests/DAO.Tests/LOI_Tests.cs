@@ -11,8 +11,10 @@ namespace DAO.Tests
             Assert.Equal(0, new DAY_HOC_GHI_CHEP_DAO("VN").insert_DAO(new DAY_HOC_GHI_CHEP_DTO { Stt = 1, Tuade = "", Noidung = "", Duongdan = "", Loaighichep = "GHI_CHEP_KHAC" }));
             Assert.Equal(0, new DAY_HOC_GHI_CHEP_DAO("VN").insert_DAO(new DAY_HOC_GHI_CHEP_DTO { Stt = 1, Tuade = "", Noidung = "", Duongdan = "" }));
             Assert.Equal(0, new LICH_SU_DAO("VN").insert_DAO(new LICH_SU_DTO { Ten = "Bài", LinkHTML = "b.html", NgonNgu = "EN" }));
+            Assert.Equal(0, new THONG_SO_CHUONG_TRINH_DAO("VN").insert_DAO(new THONG_SO_CHUONG_TRINH_DTO { Loaithietlap = "KHAC", Disai = 1, Goiy = "1" }));
             Assert.Empty(new DAY_HOC_GHI_CHEP_DAO("VN").getAllDAYHOCGHICHEP_DAO().Rows);
             Assert.Empty(new LICH_SU_DAO("VN").getAllBaiViet_DAO().Rows);
+            Assert.Empty(new THONG_SO_CHUONG_TRINH_DAO("VN").getAllTHIETLAPHETHONG_DAO().Rows);
         }
 
         [Fact]
@@ -41,8 +43,18 @@ namespace DAO.Tests
             Assert.Equal(0, diQuan.update_DAO(hau, hau));
             Assert.Equal(0, diQuan.delete_DAO(hau));
 
-            Assert.Equal(0, new DAY_HOC_GHI_CHEP_DAO("VN").delete_DAO(new DAY_HOC_GHI_CHEP_DTO { Stt = 9 }));
-            Assert.Equal(0, new GIAO_DIEN_BAN_CO_DAO("VN").delete_DAO(new GIAO_DIEN_BAN_CO_DTO { Maskin = "9" }));
+            DAY_HOC_LUAT_DAO luat = new DAY_HOC_LUAT_DAO("VN");
+            DAY_HOC_LUAT_DTO nhapThanh = new DAY_HOC_LUAT_DTO { TenLuat = "Nhập thành", Buoc = "1", TuaDe = "", NoiDung = "", LinkHinhAnh = "" };
+            Assert.Equal(0, luat.update_DAO(nhapThanh, nhapThanh));
+            Assert.Equal(0, luat.delete_DAO(nhapThanh));
+
+            DAY_HOC_GHI_CHEP_DAO ghiChep = new DAY_HOC_GHI_CHEP_DAO("VN");
+            Assert.Equal(0, ghiChep.update_DAO(new DAY_HOC_GHI_CHEP_DTO { Stt = 9, Tuade = "", Noidung = "", Duongdan = "" }));
+            Assert.Equal(0, ghiChep.delete_DAO(new DAY_HOC_GHI_CHEP_DTO { Stt = 9 }));
+
+            GIAO_DIEN_BAN_CO_DAO giaoDien = new GIAO_DIEN_BAN_CO_DAO("VN");
+            Assert.Equal(0, giaoDien.update_DAO(GIAO_DIEN_BAN_CO_DAO_Tests.Skin("9", "x")));
+            Assert.Equal(0, giaoDien.delete_DAO(new GIAO_DIEN_BAN_CO_DTO { Maskin = "9" }));
         }
     }
 }
