@@ -245,6 +245,7 @@ namespace DAO
 					eNuocDiQuanCo.AppendChild(e1);
 					e1 = xmlDocument.CreateElement("BAT_QUAN");
 					e1.SetAttribute("GiaTri", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.DanhSachBien[i].DanhSachNuocDi[j].NuocDiQuanCoTrang.BatQuan));
+					eNuocDiQuanCo.AppendChild(e1);
 					e1 = xmlDocument.CreateElement("VITRI_DICH");
 					e1.SetAttribute("Cot", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.DanhSachBien[i].DanhSachNuocDi[j].NuocDiQuanCoTrang.ViTriDich.Cot.ToString()));
 					e1.SetAttribute("Dong", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.DanhSachBien[i].DanhSachNuocDi[j].NuocDiQuanCoTrang.ViTriDich.Dong.ToString()));
@@ -275,6 +276,7 @@ namespace DAO
 					eNuocDiQuanCo.AppendChild(e1);
 					e1 = xmlDocument.CreateElement("BAT_QUAN");
 					e1.SetAttribute("GiaTri", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.DanhSachBien[i].DanhSachNuocDi[j].NuocDiQuanCoDen.BatQuan));
+					eNuocDiQuanCo.AppendChild(e1);
 					e1 = xmlDocument.CreateElement("VITRI_DICH");
 					e1.SetAttribute("Cot", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.DanhSachBien[i].DanhSachNuocDi[j].NuocDiQuanCoDen.ViTriDich.Cot.ToString()));
 					e1.SetAttribute("Dong", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.DanhSachBien[i].DanhSachNuocDi[j].NuocDiQuanCoDen.ViTriDich.Dong.ToString()));

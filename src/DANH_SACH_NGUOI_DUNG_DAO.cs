@@ -243,7 +243,7 @@ namespace DAO
                 // Every node in the list must carry the attribute, otherwise the indexer returns
                 // null and this throws; the first match wins, so duplicate keys hide later
                 // entries.
-                if (item.Attributes[xmlAttributeName].Value == xmlAttributeValue)
+                if (EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(item.Attributes[xmlAttributeName].Value) == xmlAttributeValue)
                 {
                     xmlNode = item;
                     break;

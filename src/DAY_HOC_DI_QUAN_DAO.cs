@@ -215,7 +215,7 @@ namespace DAO
                 else
                 {
                     XmlNodeList bvNdeList = qcNode.ChildNodes;
-                    foreach (XmlNode bvNode in bvNdeList)
+                    foreach (XmlNode bvNode in bvNdeList.Cast<XmlNode>().ToList())
                     {
                         if (EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.Attributes["STT"].Value) == Object.Buoc)
                         {

@@ -214,7 +214,7 @@ namespace DAO
                 else
                 {
                     var xmlNoteList = xmlNode.ChildNodes;
-                    foreach (XmlNode item in xmlNoteList)
+                    foreach (XmlNode item in xmlNoteList.Cast<XmlNode>().ToList())
                     {
                         if (EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(item.Attributes["STT"].Value) == Object.Buoc)
                         {

@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Xml;
 using DTO;
 using Xunit;
+using MaHoa = EncryptAndDecrypt.EncryptAndDecrypt;
 
 namespace DAO.Tests
 {
@@ -14,7 +18,7 @@ namespace DAO.Tests
 
         private static NUOC_DI_QUAN_CO_DTO NuocDi(string ten, VI_TRI_DTO nguon, VI_TRI_DTO dich)
         {
-            return new NUOC_DI_QUAN_CO_DTO { Ten = ten, ViTriNguon = nguon, ViTriDich = dich, BatQuan = "", PhongCap = "", KyHieuKhac = "+", NhapThanh = "", DanhGiaNuocDi = "!", DanhGiaTheCo = "=" };
+            return new NUOC_DI_QUAN_CO_DTO { Ten = ten, ViTriNguon = nguon, ViTriDich = dich, BatQuan = "x" + ten, PhongCap = "", KyHieuKhac = "+", NhapThanh = "", DanhGiaNuocDi = "!", DanhGiaTheCo = "=" };
         }
 
         [Fact]
@@ -63,6 +67,13 @@ namespace DAO.Tests
             Assert.Equal("goiy.mp3", dong["DuongDanFileAmThanh"]);
             Assert.Equal("Den 1:Vua85Trang 1:Hau14", dong["TheCo"]);
             Assert.Equal("Bien 1:Nuoc Di 1:41", dong["DanhSachBien"]);
+
+            XmlDocument tep = new XmlDocument();
+            tep.Load(Path.Combine(AppContext.BaseDirectory, "DATA", "BAI_TAP_VN.xml"));
+            XmlNodeList batQuan = tep.GetElementsByTagName("BAT_QUAN");
+            Assert.Equal(4, batQuan.Count);
+            Assert.Equal("xHau", MaHoa.DecryptString(batQuan[0].Attributes["GiaTri"].Value));
+            Assert.Equal("xVua", MaHoa.DecryptString(batQuan[1].Attributes["GiaTri"].Value));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace DAO.Tests
         }
 
         [Fact]
-        public void ThemLietKeSuaXoa_TheoMaSoDaLuu()
+        public void ThemLietKeSuaXoa_TheoMaSo()
         {
             DANH_SACH_NGUOI_DUNG_DAO dao = new DANH_SACH_NGUOI_DUNG_DAO("VN");
             Assert.Equal(1, dao.insert_DAO(NguoiDung("ND01", "an")));
@@ -31,7 +31,7 @@ namespace DAO.Tests
             Assert.Equal("Nguyễn Văn An", MaHoa.DecryptString((string)bang.Rows[0]["HoTen"]));
             Assert.Equal("15", MaHoa.DecryptString((string)bang.Rows[0]["TongSoDiem"]));
 
-            DANH_SACH_NGUOI_DUNG_DTO sua = NguoiDung(maSoDaLuu, "an2");
+            DANH_SACH_NGUOI_DUNG_DTO sua = NguoiDung("ND01", "an2");
             sua.Tongdiem = 20;
             Assert.Equal(1, dao.update_DAO(sua));
             bang = dao.getAllNguoiDung_DAO();
@@ -39,7 +39,7 @@ namespace DAO.Tests
             Assert.Equal("20", MaHoa.DecryptString((string)bang.Rows[0]["TongSoDiem"]));
             Assert.Equal("binh", MaHoa.DecryptString((string)bang.Rows[1]["NickName"]));
 
-            Assert.Equal(1, dao.delete_DAO(new DANH_SACH_NGUOI_DUNG_DTO { Maso = maSoDaLuu }));
+            Assert.Equal(1, dao.delete_DAO(new DANH_SACH_NGUOI_DUNG_DTO { Maso = "ND01" }));
             bang = dao.getAllNguoiDung_DAO();
             Assert.Single(bang.Rows);
             Assert.Equal(MaHoa.EncryptString("ND02"), bang.Rows[0]["MaSo"]);

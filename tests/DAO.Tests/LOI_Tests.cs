@@ -27,7 +27,7 @@ namespace DAO.Tests
 
             DANH_SACH_NGUOI_DUNG_DAO nguoiDung = new DANH_SACH_NGUOI_DUNG_DAO("VN");
             nguoiDung.insert_DAO(DANH_SACH_NGUOI_DUNG_DAO_Tests.NguoiDung("ND01", "an"));
-            Assert.Equal(0, nguoiDung.update_DAO(DANH_SACH_NGUOI_DUNG_DAO_Tests.NguoiDung("ND01", "an2")));
+            Assert.Equal(0, nguoiDung.update_DAO(DANH_SACH_NGUOI_DUNG_DAO_Tests.NguoiDung("ND09", "an2")));
             Assert.Equal(0, nguoiDung.delete_DAO(new DANH_SACH_NGUOI_DUNG_DTO { Maso = "ND09" }));
 
             THONG_SO_CHUONG_TRINH_DAO thongSo = new THONG_SO_CHUONG_TRINH_DAO("VN");
