@@ -5,8 +5,8 @@ using System.Text;
 namespace EncryptAndDecrypt
 {
     /// <summary>
-    /// AES with a fixed key and IV: the same text always gives the same Base64 output, so stored
-    /// values can be found by comparing encrypted keys.
+    /// AES with a key and IV fixed in the class, so every program built with it reads the same
+    /// data files. Output is Base64, which XML attributes and text hold as they are.
     /// </summary>
     public class EncryptAndDecrypt
     {
