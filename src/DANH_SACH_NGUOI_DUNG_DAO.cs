@@ -8,7 +8,7 @@ namespace DAO
 {
     /// <summary>
     /// Data access for user accounts; every attribute of a user and its result is stored encrypted,
-    /// so a lookup must compare against an encrypted value.
+    /// so a lookup compares the decrypted value.
     /// </summary>
     public class DANH_SACH_NGUOI_DUNG_DAO
     {   //Khai bao bien

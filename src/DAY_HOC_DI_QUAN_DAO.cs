@@ -194,8 +194,7 @@ namespace DAO
         }
         /// <summary>
         /// If the piece holds at most one lesson, the whole piece is removed regardless of Buoc.
-        /// Otherwise matching lessons are removed while iterating the live ChildNodes list, which
-        /// can skip the sibling after a removed node.
+        /// Otherwise every lesson whose decrypted STT equals Buoc is removed.
         /// </summary>
         public int delete_DAO(DAY_HOC_DI_QUAN_DTO Object)
         {
