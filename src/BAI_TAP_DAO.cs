@@ -21,11 +21,11 @@ namespace DAO
 		#region Constructor
 		public BAI_TAP_DAO(string maNgonNgu)
 		{
-			string pathDataBase = AppDomain.CurrentDomain.BaseDirectory;
+			string appPath = AppDomain.CurrentDomain.BaseDirectory;
 			XmlDocument xmlDoc = new XmlDocument();
 			// Path is the application base directory, then THONG_TIN_TOAN_CUC.pathDatabase, then
 			// the catalogue file name.
-			string filePath = string.Format("{0}{1}//CO_SO_DU_LIEU.xml", pathDataBase, THONG_TIN_TOAN_CUC.pathDatabase);
+			string filePath = string.Format("{0}{1}//CO_SO_DU_LIEU.xml", appPath, THONG_TIN_TOAN_CUC.pathDatabase);
 			xmlDoc.Load(filePath);
 			XmlNodeList nodeList = xmlDoc.GetElementsByTagName("DU_LIEU");
 			foreach (XmlNode node in nodeList)
@@ -42,7 +42,7 @@ namespace DAO
 						{
 							// DuongDan is taken relative to the same database folder as the
 							// catalogue.
-							this.fileName = string.Format("{0}{1}//{2}", pathDataBase, 
+							this.fileName = string.Format("{0}{1}//{2}", appPath, 
 								THONG_TIN_TOAN_CUC.pathDatabase, e.Attributes["DuongDan"].Value);
 						}
 					}
@@ -58,7 +58,7 @@ namespace DAO
 		/// </summary>
 		public DataTable getAllBaiTap_DAO()
 		{
-			string pathDataBase = AppDomain.CurrentDomain.BaseDirectory;
+			string appPath = AppDomain.CurrentDomain.BaseDirectory;
 			XmlDocument xmlDoc = new XmlDocument();
 			// Load runs outside the try, so a missing or malformed file throws to the caller
 			// instead of returning null.

@@ -20,10 +20,10 @@ namespace DAO
         /// </summary>
         public DAY_HOC_BAN_CO_DAO(string maNgonNgu)
         {
-            string xmlPaths = AppDomain.CurrentDomain.BaseDirectory;
+            string appPath = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
-            string fileNames = xmlPaths + THONG_TIN_TOAN_CUC.pathDatabase + "//CO_SO_DU_LIEU.xml";
-            xmlDocument.Load(fileNames);
+            string configFilePath = appPath + THONG_TIN_TOAN_CUC.pathDatabase + "//CO_SO_DU_LIEU.xml";
+            xmlDocument.Load(configFilePath);
             XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("DU_LIEU");
             foreach (XmlNode xmlNode in xmlNodeList)
             {
@@ -36,7 +36,7 @@ namespace DAO
                     {
                         if (e.Attributes["NgonNgu"].Value == maNgonNgu)
                         {
-                            fileName = xmlPaths + THONG_TIN_TOAN_CUC.pathDatabase + "//" + e.Attributes["DuongDan"].Value;
+                            fileName = appPath + THONG_TIN_TOAN_CUC.pathDatabase + "//" + e.Attributes["DuongDan"].Value;
                         }
                     }
                 }
@@ -45,7 +45,7 @@ namespace DAO
 
         public DataTable getAllDAYHOCBANCO_DAO()
         {
-            string xmlPaths = AppDomain.CurrentDomain.BaseDirectory;
+            string appPath = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
             // Load sits outside the try, so a missing or malformed file propagates to the caller
             // instead of returning null.
@@ -129,7 +129,7 @@ namespace DAO
         {
             try
             {
-                string xmlPaths = AppDomain.CurrentDomain.BaseDirectory;
+                string appPath = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument doc = new XmlDocument();
                 doc.Load(fileName);
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("BUOC");

@@ -20,10 +20,10 @@ namespace DAO
         /// </summary>
         public DAY_HOC_CHIEU_BI_DAO(string maNgonNgu)
         {
-            string xmlPaths = AppDomain.CurrentDomain.BaseDirectory;
+            string appPath = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
-            string fileNames = xmlPaths + THONG_TIN_TOAN_CUC.pathDatabase + "//CO_SO_DU_LIEU.xml";
-            xmlDocument.Load(fileNames);
+            string configFilePath = appPath + THONG_TIN_TOAN_CUC.pathDatabase + "//CO_SO_DU_LIEU.xml";
+            xmlDocument.Load(configFilePath);
             XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("DU_LIEU");
             foreach (XmlNode xmlNode in xmlNodeList)
             {
@@ -33,7 +33,7 @@ namespace DAO
                     {
                         if (e.Attributes["NgonNgu"].Value == maNgonNgu)
                         {
-                            fileName = xmlPaths + THONG_TIN_TOAN_CUC.pathDatabase + "//" + e.Attributes["DuongDan"].Value;
+                            fileName = appPath + THONG_TIN_TOAN_CUC.pathDatabase + "//" + e.Attributes["DuongDan"].Value;
                         }
                     }
                 }
@@ -42,7 +42,7 @@ namespace DAO
 
         public DataTable getAllDAYHOCCHIEUBI_DAO()
         {
-            string xmlPaths = AppDomain.CurrentDomain.BaseDirectory;
+            string appPath = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
             // A Load failure here is outside the try and reaches the caller as an exception.
             xmlDocument.Load(fileName);
@@ -122,7 +122,7 @@ namespace DAO
         {
             try
             {
-                string xmlPaths = AppDomain.CurrentDomain.BaseDirectory;
+                string appPath = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument doc = new XmlDocument();
                 doc.Load(fileName);
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("BUOC");

@@ -21,19 +21,19 @@ namespace DAO
         public DAY_HOC_DI_QUAN_DAO(String maNgonNgu)
         {
            string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
-            XmlDocument xmlDoc1 = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             string configFilePath = fProgramRoot + THONG_TIN_TOAN_CUC.pathDatabase + "//CO_SO_DU_LIEU.xml";
-            xmlDoc1.Load(configFilePath);
-            XmlNodeList elementsByTagName = xmlDoc1.GetElementsByTagName("DU_LIEU");
-            foreach (XmlNode val in elementsByTagName)
+            xmlDocument.Load(configFilePath);
+            XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("DU_LIEU");
+            foreach (XmlNode itemNodeDuLieu in elementsByTagName)
             {
-                if (field == val.Attributes["Ten"].Value)
+                if (field == itemNodeDuLieu.Attributes["Ten"].Value)
                 {
-                    foreach (XmlElement val2 in val.ChildNodes)
+                    foreach (XmlElement itemNode in itemNodeDuLieu.ChildNodes)
                     {
-                        if (val2.Attributes["NgonNgu"].Value == maNgonNgu)
+                        if (itemNode.Attributes["NgonNgu"].Value == maNgonNgu)
                         {
-                            fileName = string.Format("{0}{1}//{2}", fProgramRoot, THONG_TIN_TOAN_CUC.pathDatabase, val2.Attributes["DuongDan"].Value);
+                            fileName = string.Format("{0}{1}//{2}", fProgramRoot, THONG_TIN_TOAN_CUC.pathDatabase, itemNode.Attributes["DuongDan"].Value);
                         }
                     }
                 }
@@ -46,21 +46,21 @@ namespace DAO
         /// </summary>
         XmlElement InsertNewNode(XmlDocument xmlDocument, DAY_HOC_DI_QUAN_DTO Object)
         {
-            XmlElement xmlElement1 = xmlDocument.CreateElement("BUOC");
-            xmlElement1.SetAttribute("STT", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Buoc));
+            XmlElement xmlElement_BaiViet = xmlDocument.CreateElement("BUOC");
+            xmlElement_BaiViet.SetAttribute("STT", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Buoc));
 
-            XmlElement xmlElement2 = xmlDocument.CreateElement("TUA_DE");
-            xmlElement2.InnerXml = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.TuaDe);
-            xmlElement1.AppendChild(xmlElement2);
+            XmlElement xmlElement_TuaDe = xmlDocument.CreateElement("TUA_DE");
+            xmlElement_TuaDe.InnerXml = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.TuaDe);
+            xmlElement_BaiViet.AppendChild(xmlElement_TuaDe);
 
-            XmlElement xmlElement3 = xmlDocument.CreateElement("NOI_DUNG");
-            xmlElement3.InnerXml = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.NoiDung);
-            xmlElement1.AppendChild(xmlElement3);
+            XmlElement xmlElement_NoiDung = xmlDocument.CreateElement("NOI_DUNG");
+            xmlElement_NoiDung.InnerXml = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.NoiDung);
+            xmlElement_BaiViet.AppendChild(xmlElement_NoiDung);
 
-            XmlElement xmlElement4 = xmlDocument.CreateElement("HINH_ANH");
-            xmlElement4.InnerXml = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.LinkHinhAnh);
-            xmlElement1.AppendChild(xmlElement4);
-            return xmlElement1;
+            XmlElement xmlElement_HinhAnh = xmlDocument.CreateElement("HINH_ANH");
+            xmlElement_HinhAnh.InnerXml = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.LinkHinhAnh);
+            xmlElement_BaiViet.AppendChild(xmlElement_HinhAnh);
+            return xmlElement_BaiViet;
         }
         /// <summary>
         /// Compares the decrypted names without case, so "Xe" and "xe" refer to the same piece.
@@ -133,16 +133,16 @@ namespace DAO
                 dataTable.Columns.Add("NoiDung", typeof(string));
                 dataTable.Columns.Add("HinhAnh", typeof(string));
                 XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("BUOC");
-                foreach (XmlNode val in elementsByTagName)
+                foreach (XmlNode bvNode in elementsByTagName)
                 {
                     DataRowCollection rows = dataTable.Rows;
                     object[] values = new object[]
                     {
-                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(val.ParentNode.Attributes["Ten"].Value), 
-                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(val.Attributes["STT"].Value),
-                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(val.ChildNodes[0].InnerXml),
-                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(val.ChildNodes[1].InnerXml),
-                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(val.ChildNodes[2].InnerXml)
+                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.ParentNode.Attributes["Ten"].Value), 
+                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.Attributes["STT"].Value),
+                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.ChildNodes[0].InnerXml),
+                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.ChildNodes[1].InnerXml),
+                        EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.ChildNodes[2].InnerXml)
                     };
                     rows.Add(values);
                 
@@ -205,16 +205,16 @@ namespace DAO
                 xmlDocument.Load(fileName);
                 XmlNodeList qcNodeList = xmlDocument.GetElementsByTagName("QUAN_CO");
                 XmlNode qcNode = GLOBAL_METHOD.GetNode(qcNodeList, "Ten", Object.TenQuanCo);
-                XmlNode parentQCNodeP = qcNode.ParentNode;
+                XmlNode parentQCNode = qcNode.ParentNode;
                 //quân cờ có nhiều bày viết
                 if (qcNode.ChildNodes.Count <= 1)
                 {
-                    parentQCNodeP.RemoveChild(qcNode);
+                    parentQCNode.RemoveChild(qcNode);
                 }
                 else
                 {
-                    XmlNodeList bvNdeList = qcNode.ChildNodes;
-                    foreach (XmlNode bvNode in bvNdeList.Cast<XmlNode>().ToList())
+                    XmlNodeList bvNodeList = qcNode.ChildNodes;
+                    foreach (XmlNode bvNode in bvNodeList.Cast<XmlNode>().ToList())
                     {
                         if (EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.Attributes["STT"].Value) == Object.Buoc)
                         {

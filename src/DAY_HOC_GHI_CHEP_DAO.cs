@@ -22,20 +22,20 @@ namespace DAO
         public DAY_HOC_GHI_CHEP_DAO(String maNgonNgu)
         {
            string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
-            XmlDocument xmlDoc1 = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
 
             string configFilePath = fProgramRoot + THONG_TIN_TOAN_CUC.pathDatabase + "//CO_SO_DU_LIEU.xml";
-            xmlDoc1.Load(configFilePath);
-            XmlNodeList elementsByTagName = xmlDoc1.GetElementsByTagName("DU_LIEU");
-            foreach (XmlNode val in elementsByTagName)
+            xmlDocument.Load(configFilePath);
+            XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("DU_LIEU");
+            foreach (XmlNode itemNodeDuLieu in elementsByTagName)
             {
-                if (field == val.Attributes["Ten"].Value)
+                if (field == itemNodeDuLieu.Attributes["Ten"].Value)
                 {
-                    foreach (XmlElement val2 in val.ChildNodes)
+                    foreach (XmlElement itemNode in itemNodeDuLieu.ChildNodes)
                     {
-                        if (val2.Attributes["NgonNgu"].Value == maNgonNgu)
+                        if (itemNode.Attributes["NgonNgu"].Value == maNgonNgu)
                         {
-                            fileName = fProgramRoot + THONG_TIN_TOAN_CUC.pathDatabase + "//" + val2.Attributes["DuongDan"].Value;
+                            fileName = fProgramRoot + THONG_TIN_TOAN_CUC.pathDatabase + "//" + itemNode.Attributes["DuongDan"].Value;
                         }
                     }
                 }
@@ -59,15 +59,15 @@ namespace DAO
                 dataTable.Columns.Add("NoiDung", typeof(string));
                 dataTable.Columns.Add("DuongDan", typeof(string));
                 XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("BUOC");
-                foreach (XmlNode val in elementsByTagName)
+                foreach (XmlNode xmlNode in elementsByTagName)
                 {
                     DataRowCollection rows = dataTable.Rows;
                     object[] values = new object[]
 					{
-						val.Attributes["Stt"].Value,
-						val.ChildNodes.Item(0).Attributes["TuaDe"].Value,
-						val.ChildNodes.Item(1).Attributes["Nd"].Value,
-						val.ChildNodes.Item(2).Attributes["DuongDan"].Value
+						xmlNode.Attributes["Stt"].Value,
+						xmlNode.ChildNodes.Item(0).Attributes["TuaDe"].Value,
+						xmlNode.ChildNodes.Item(1).Attributes["Nd"].Value,
+						xmlNode.ChildNodes.Item(2).Attributes["DuongDan"].Value
 					};
                     rows.Add(values);
                 }
@@ -85,18 +85,18 @@ namespace DAO
         /// </summary>
         XmlElement InsertNewNode(XmlDocument xmlDocument, DAY_HOC_GHI_CHEP_DTO Object)
         {
-            XmlElement xmlElement = xmlDocument.CreateElement("BUOC");
-            xmlElement.SetAttribute("Stt", Object.Stt.ToString());
-            XmlElement xmlElement2 = xmlDocument.CreateElement("TUA_DE");
-            xmlElement2.SetAttribute("TuaDe", Object.Tuade);
-            xmlElement.AppendChild(xmlElement2);
-            XmlElement xmlElement3 = xmlDocument.CreateElement("NOI_DUNG");
-            xmlElement3.SetAttribute("Nd", Object.Noidung);
-            xmlElement.AppendChild(xmlElement3);
-            XmlElement xmlElement4 = xmlDocument.CreateElement("HINH_ANH");
-            xmlElement4.SetAttribute("DuongDan", Object.Duongdan);
-            xmlElement.AppendChild(xmlElement4);
-            return xmlElement;
+            XmlElement xmlElement_BaiViet = xmlDocument.CreateElement("BUOC");
+            xmlElement_BaiViet.SetAttribute("Stt", Object.Stt.ToString());
+            XmlElement xmlElement_TuaDe = xmlDocument.CreateElement("TUA_DE");
+            xmlElement_TuaDe.SetAttribute("TuaDe", Object.Tuade);
+            xmlElement_BaiViet.AppendChild(xmlElement_TuaDe);
+            XmlElement xmlElement_NoiDung = xmlDocument.CreateElement("NOI_DUNG");
+            xmlElement_NoiDung.SetAttribute("Nd", Object.Noidung);
+            xmlElement_BaiViet.AppendChild(xmlElement_NoiDung);
+            XmlElement xmlElement_HinhAnh = xmlDocument.CreateElement("HINH_ANH");
+            xmlElement_HinhAnh.SetAttribute("DuongDan", Object.Duongdan);
+            xmlElement_BaiViet.AppendChild(xmlElement_HinhAnh);
+            return xmlElement_BaiViet;
         }
         /// <summary>
         /// Appends the step to the first section named by Loaighichep. A null or unrecognised

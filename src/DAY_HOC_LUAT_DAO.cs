@@ -97,19 +97,19 @@ namespace DAO
                 string m_LuatCo = Object.TenLuat;
                 // Matching ignores case here, so "Xe" and "xe" share one LUAT. Update and delete
                 // compare names exactly instead.
-                XmlNode m_NodeQuanCo = ExistNodeQuanCo(xmlDocument, m_LuatCo);
-                if (m_NodeQuanCo == null)
+                XmlNode m_NodeLuat = ExistNodeQuanCo(xmlDocument, m_LuatCo);
+                if (m_NodeLuat == null)
                 {
-                    XmlElement xmlElement_Quan = xmlDocument.CreateElement("LUAT");
-                    xmlElement_Quan.SetAttribute("Ten", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(m_LuatCo));
-                    xmlElement_Quan.AppendChild(xmlElement_BaiViet);
+                    XmlElement xmlElement_Luat = xmlDocument.CreateElement("LUAT");
+                    xmlElement_Luat.SetAttribute("Ten", EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(m_LuatCo));
+                    xmlElement_Luat.AppendChild(xmlElement_BaiViet);
                     // A new rule goes under the document's last child, which is taken to be the
                     // root element.
-                    xmlDocument.LastChild.AppendChild(xmlElement_Quan);
+                    xmlDocument.LastChild.AppendChild(xmlElement_Luat);
                 }
                 else
                 {
-                    m_NodeQuanCo.AppendChild(xmlElement_BaiViet);
+                    m_NodeLuat.AppendChild(xmlElement_BaiViet);
                 }
                 
                 xmlDocument.Save(fileName);
@@ -213,8 +213,8 @@ namespace DAO
                 }
                 else
                 {
-                    var xmlNoteList = xmlNode.ChildNodes;
-                    foreach (XmlNode item in xmlNoteList.Cast<XmlNode>().ToList())
+                    var xmlNodeChildList = xmlNode.ChildNodes;
+                    foreach (XmlNode item in xmlNodeChildList.Cast<XmlNode>().ToList())
                     {
                         if (EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(item.Attributes["STT"].Value) == Object.Buoc)
                         {

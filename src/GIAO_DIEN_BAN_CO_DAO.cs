@@ -22,20 +22,20 @@ namespace DAO
         public GIAO_DIEN_BAN_CO_DAO(String maNgonNgu)
         {
            string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
-            XmlDocument xmlDoc1 = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
 
             string configFilePath = fProgramRoot + THONG_TIN_TOAN_CUC.pathDatabase + "//CO_SO_DU_LIEU.xml";
-            xmlDoc1.Load(configFilePath);
-            XmlNodeList elementsByTagName = xmlDoc1.GetElementsByTagName("DU_LIEU");
-            foreach (XmlNode val in elementsByTagName)
+            xmlDocument.Load(configFilePath);
+            XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("DU_LIEU");
+            foreach (XmlNode itemNodeDuLieu in elementsByTagName)
             {
-                if (field == val.Attributes["Ten"].Value)
+                if (field == itemNodeDuLieu.Attributes["Ten"].Value)
                 {
-                    foreach (XmlElement val2 in val.ChildNodes)
+                    foreach (XmlElement itemNode in itemNodeDuLieu.ChildNodes)
                     {
-                        if (val2.Attributes["NgonNgu"].Value == maNgonNgu)
+                        if (itemNode.Attributes["NgonNgu"].Value == maNgonNgu)
                         {
-                            fileName = fProgramRoot + THONG_TIN_TOAN_CUC.pathDatabase + "//" + val2.Attributes["DuongDan"].Value;
+                            fileName = fProgramRoot + THONG_TIN_TOAN_CUC.pathDatabase + "//" + itemNode.Attributes["DuongDan"].Value;
                         }
                     }
                 }
@@ -52,16 +52,16 @@ namespace DAO
             xmlElement.SetAttribute("MaSkin", (Object.Maskin));
             xmlElement.SetAttribute("Ten", (Object.Ten));
             xmlElement.SetAttribute("Thumbnail", (Object.Thumbnail));
-            XmlElement xmlElement2 = xmlDocument.CreateElement("OCO");
-            xmlElement2.SetAttribute("Trang", (Object.Trang));
-            xmlElement2.SetAttribute("Den", (Object.Den));
-            xmlElement.AppendChild(xmlElement2);
-            XmlElement xmlElement3 = xmlDocument.CreateElement("DS_HA_QUANCO");
-            XmlElement xmlElement4 = xmlDocument.CreateElement("HA_QUANCO");
-            xmlElement4.SetAttribute("MaQuanCo", (Object.Maquanco));
-            xmlElement4.SetAttribute("HinhAnh", (Object.Hinhanh));
-            xmlElement3.AppendChild(xmlElement4);
-            xmlElement.AppendChild(xmlElement3);
+            XmlElement xmlElement_OCo = xmlDocument.CreateElement("OCO");
+            xmlElement_OCo.SetAttribute("Trang", (Object.Trang));
+            xmlElement_OCo.SetAttribute("Den", (Object.Den));
+            xmlElement.AppendChild(xmlElement_OCo);
+            XmlElement xmlElement_DsHaQuanCo = xmlDocument.CreateElement("DS_HA_QUANCO");
+            XmlElement xmlElement_HaQuanCo = xmlDocument.CreateElement("HA_QUANCO");
+            xmlElement_HaQuanCo.SetAttribute("MaQuanCo", (Object.Maquanco));
+            xmlElement_HaQuanCo.SetAttribute("HinhAnh", (Object.Hinhanh));
+            xmlElement_DsHaQuanCo.AppendChild(xmlElement_HaQuanCo);
+            xmlElement.AppendChild(xmlElement_DsHaQuanCo);
             return xmlElement;
         }
         /// <summary>
@@ -114,18 +114,18 @@ namespace DAO
                 dataTable.Columns.Add("MaQuanCo", typeof(string));
                 dataTable.Columns.Add("HinhAnh", typeof(string));
                 XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("SKIN");
-                foreach (XmlNode val in elementsByTagName)
+                foreach (XmlNode skinNode in elementsByTagName)
                 {
                     DataRowCollection rows = dataTable.Rows;
                     object[] values = new object[]
                     {
-                        val.Attributes["MaSkin"].Value,
-                        val.Attributes["Ten"].Value,
-                        val.Attributes["Thumbnail"].Value,
-                        val.ChildNodes.Item(0).Attributes["Trang"].Value,
-                        val.ChildNodes.Item(0).Attributes["Den"].Value,
-                        val.ChildNodes.Item(1).ChildNodes[0].Attributes["MaQuanCo"].Value,
-                        val.ChildNodes.Item(1).ChildNodes[0].Attributes["HinhAnh"].Value
+                        skinNode.Attributes["MaSkin"].Value,
+                        skinNode.Attributes["Ten"].Value,
+                        skinNode.Attributes["Thumbnail"].Value,
+                        skinNode.ChildNodes.Item(0).Attributes["Trang"].Value,
+                        skinNode.ChildNodes.Item(0).Attributes["Den"].Value,
+                        skinNode.ChildNodes.Item(1).ChildNodes[0].Attributes["MaQuanCo"].Value,
+                        skinNode.ChildNodes.Item(1).ChildNodes[0].Attributes["HinhAnh"].Value
                     };
                     rows.Add(values);
                 }

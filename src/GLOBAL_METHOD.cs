@@ -80,8 +80,8 @@ namespace DAO
             {
                 if (EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(xmlNodeItem.Attributes[xmlParentAttributeName].Value) == xmlParentAttributeValue)
                 {
-                    XmlNodeList xmlChidList = xmlNodeItem.ChildNodes;
-                    foreach (XmlNode xmlChildItem in xmlChidList)
+                    XmlNodeList xmlChildList = xmlNodeItem.ChildNodes;
+                    foreach (XmlNode xmlChildItem in xmlChildList)
                     {
                         if (EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(xmlChildItem.Attributes[xmlChildAttributeName].Value) == xmlChildAttributeValue)
                         {
