@@ -58,7 +58,6 @@ namespace DAO
 		/// </summary>
 		public DataTable getAllBaiTap_DAO()
 		{
-			string appPath = AppDomain.CurrentDomain.BaseDirectory;
 			XmlDocument xmlDoc = new XmlDocument();
 			// Load runs outside the try, so a missing or malformed file throws to the caller
 			// instead of returning null.

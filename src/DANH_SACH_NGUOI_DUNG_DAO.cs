@@ -33,7 +33,7 @@ namespace DAO
             {
                 // A DU_LIEU element without a Ten attribute throws here, so the constructor fails
                 // instead of skipping it.
-                if (this.field == (itemNodeDuLieu.Attributes["Ten"].Value))
+                if (this.field == itemNodeDuLieu.Attributes["Ten"].Value)
                 {
                     foreach (XmlElement itemNode in itemNodeDuLieu.ChildNodes)
                     {
@@ -97,8 +97,7 @@ namespace DAO
                 // The new user always goes under the first THIET_LAP element; a file without one
                 // makes xmlNode null, the insert throws and 0 is returned.
                 XmlNodeList xmlNodeLists = xmlDocument.GetElementsByTagName("THIET_LAP");
-                XmlNode xmlNode = null;
-                xmlNode = xmlNodeLists.Item(0);
+                XmlNode xmlNode = xmlNodeLists.Item(0);
                 xmlNode.InsertAfter(Node, xmlNode.LastChild);
                 // The whole document is rewritten on each save, so concurrent writers can lose
                 // each other's changes.
@@ -115,8 +114,6 @@ namespace DAO
         //Get all ng dùng
         public DataTable getAllNguoiDung_DAO()
         {
-            string appPath;
-            appPath = AppDomain.CurrentDomain.BaseDirectory;
 
             XmlDocument xmlDocument = new XmlDocument();
             // Load sits outside the try, so a missing or malformed file throws to the caller
@@ -163,8 +160,6 @@ namespace DAO
         {
             try
             {
-                string appPath;
-                appPath = AppDomain.CurrentDomain.BaseDirectory;
 
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
@@ -202,8 +197,6 @@ namespace DAO
         {
             try
             {
-                string appPath;
-                appPath = AppDomain.CurrentDomain.BaseDirectory;
 
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);

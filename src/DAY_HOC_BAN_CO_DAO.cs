@@ -45,7 +45,6 @@ namespace DAO
 
         public DataTable getAllDAYHOCBANCO_DAO()
         {
-            string appPath = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
             // Load sits outside the try, so a missing or malformed file propagates to the caller
             // instead of returning null.
@@ -109,8 +108,7 @@ namespace DAO
                 doc.Load(fileName);
                 XmlElement element = InsertNewNode(doc, Object);
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("DAY_HOC_BAN_CO");
-                XmlNode node = null;
-                node = xmlNodeList.Item(0);
+                XmlNode node = xmlNodeList.Item(0);
                 // Appends the new step after the last child of the first DAY_HOC_BAN_CO element.
                 // Stt is not checked, so duplicates are kept, and update or delete then reach only
                 // the first one.
@@ -129,7 +127,6 @@ namespace DAO
         {
             try
             {
-                string appPath = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument doc = new XmlDocument();
                 doc.Load(fileName);
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("BUOC");
@@ -152,7 +149,6 @@ namespace DAO
         {
             try
             {
-                string currentDir = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument doc = new XmlDocument();
                 doc.Load(fileName);
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("BUOC");

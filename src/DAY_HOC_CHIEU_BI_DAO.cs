@@ -42,7 +42,6 @@ namespace DAO
 
         public DataTable getAllDAYHOCCHIEUBI_DAO()
         {
-            string appPath = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
             // A Load failure here is outside the try and reaches the caller as an exception.
             xmlDocument.Load(fileName);
@@ -102,8 +101,7 @@ namespace DAO
                 doc.Load(fileName);
                 XmlElement element = InsertNewNode(doc, Object);
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("DAY_HOC_CHIEU_BI");
-                XmlNode node = null;
-                node = xmlNodeList.Item(0);
+                XmlNode node = xmlNodeList.Item(0);
                 // Places the step last under the first DAY_HOC_CHIEU_BI element; if that element
                 // is absent, node is null and 0 is returned. Duplicate Stt values are not
                 // rejected.
@@ -122,7 +120,6 @@ namespace DAO
         {
             try
             {
-                string appPath = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument doc = new XmlDocument();
                 doc.Load(fileName);
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("BUOC");
@@ -144,7 +141,6 @@ namespace DAO
         {
             try
             {
-                string currentDir = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument doc = new XmlDocument();
                 doc.Load(fileName);
                 XmlNodeList xmlNodeList = doc.GetElementsByTagName("BUOC");

@@ -120,7 +120,6 @@ namespace DAO
         /// </summary>
         public DataTable getAllBaiViet_DAO()
         {
-            string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.Load(fileName);
             
@@ -135,16 +134,13 @@ namespace DAO
                 XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("BUOC");
                 foreach (XmlNode bvNode in elementsByTagName)
                 {
-                    DataRowCollection rows = dataTable.Rows;
-                    object[] values = new object[]
-                    {
+                    dataTable.Rows.Add(
                         EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.ParentNode.Attributes["Ten"].Value), 
                         EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.Attributes["STT"].Value),
                         EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.ChildNodes[0].InnerXml),
                         EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.ChildNodes[1].InnerXml),
                         EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(bvNode.ChildNodes[2].InnerXml)
-                    };
-                    rows.Add(values);
+                    );
                 
                 }
                 return dataTable;
@@ -164,7 +160,6 @@ namespace DAO
         {
             try
             {
-                string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
                 XmlNodeList qcNodeList = xmlDocument.GetElementsByTagName("QUAN_CO");
@@ -200,7 +195,6 @@ namespace DAO
         {
             try
             {
-                string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
                 XmlNodeList qcNodeList = xmlDocument.GetElementsByTagName("QUAN_CO");

@@ -48,7 +48,6 @@ namespace DAO
         /// </summary>
         public DataTable getAllDAYHOCGHICHEP_DAO()
         {
-            string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.Load(fileName);
             DataTable dataTable = new DataTable();
@@ -61,15 +60,12 @@ namespace DAO
                 XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("BUOC");
                 foreach (XmlNode xmlNode in elementsByTagName)
                 {
-                    DataRowCollection rows = dataTable.Rows;
-                    object[] values = new object[]
-					{
-						xmlNode.Attributes["Stt"].Value,
-						xmlNode.ChildNodes.Item(0).Attributes["TuaDe"].Value,
-						xmlNode.ChildNodes.Item(1).Attributes["Nd"].Value,
-						xmlNode.ChildNodes.Item(2).Attributes["DuongDan"].Value
-					};
-                    rows.Add(values);
+                    dataTable.Rows.Add(
+                        xmlNode.Attributes["Stt"].Value,
+                        xmlNode.ChildNodes.Item(0).Attributes["TuaDe"].Value,
+                        xmlNode.ChildNodes.Item(1).Attributes["Nd"].Value,
+                        xmlNode.ChildNodes.Item(2).Attributes["DuongDan"].Value
+                    );
                 }
                 return dataTable;
             }
@@ -150,7 +146,6 @@ namespace DAO
         {
             try
             {
-                string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
                 XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("BUOC");
@@ -175,7 +170,6 @@ namespace DAO
         {
             try
             {
-                string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
                 XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("BUOC");

@@ -49,17 +49,17 @@ namespace DAO
         XmlElement InsertNewNode(XmlDocument xmlDocument, GIAO_DIEN_BAN_CO_DTO Object)
         {
             XmlElement xmlElement = xmlDocument.CreateElement("SKIN");
-            xmlElement.SetAttribute("MaSkin", (Object.Maskin));
-            xmlElement.SetAttribute("Ten", (Object.Ten));
-            xmlElement.SetAttribute("Thumbnail", (Object.Thumbnail));
+            xmlElement.SetAttribute("MaSkin", Object.Maskin);
+            xmlElement.SetAttribute("Ten", Object.Ten);
+            xmlElement.SetAttribute("Thumbnail", Object.Thumbnail);
             XmlElement xmlElement_OCo = xmlDocument.CreateElement("OCO");
-            xmlElement_OCo.SetAttribute("Trang", (Object.Trang));
-            xmlElement_OCo.SetAttribute("Den", (Object.Den));
+            xmlElement_OCo.SetAttribute("Trang", Object.Trang);
+            xmlElement_OCo.SetAttribute("Den", Object.Den);
             xmlElement.AppendChild(xmlElement_OCo);
             XmlElement xmlElement_DsHaQuanCo = xmlDocument.CreateElement("DS_HA_QUANCO");
             XmlElement xmlElement_HaQuanCo = xmlDocument.CreateElement("HA_QUANCO");
-            xmlElement_HaQuanCo.SetAttribute("MaQuanCo", (Object.Maquanco));
-            xmlElement_HaQuanCo.SetAttribute("HinhAnh", (Object.Hinhanh));
+            xmlElement_HaQuanCo.SetAttribute("MaQuanCo", Object.Maquanco);
+            xmlElement_HaQuanCo.SetAttribute("HinhAnh", Object.Hinhanh);
             xmlElement_DsHaQuanCo.AppendChild(xmlElement_HaQuanCo);
             xmlElement.AppendChild(xmlElement_DsHaQuanCo);
             return xmlElement;
@@ -79,8 +79,7 @@ namespace DAO
                     xmlDocument.Load(fileName);
                     XmlElement xmlElement = InsertNewNode(xmlDocument, Object);
                     XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("DS_SKIN");
-                    XmlNode xmlNode = null;
-                    xmlNode = elementsByTagName.Item(0);
+                    XmlNode xmlNode = elementsByTagName.Item(0);
                     // InsertAfter with LastChild appends; on an empty DS_SKIN, LastChild is null
                     // and the node goes first.
                     xmlNode.InsertAfter(xmlElement, xmlNode.LastChild);
@@ -100,7 +99,6 @@ namespace DAO
         /// </summary>
         public DataTable getAllGIAODIEN_DAO()
         {
-            string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.Load(fileName);
             DataTable dataTable = new DataTable();
@@ -116,9 +114,7 @@ namespace DAO
                 XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("SKIN");
                 foreach (XmlNode skinNode in elementsByTagName)
                 {
-                    DataRowCollection rows = dataTable.Rows;
-                    object[] values = new object[]
-                    {
+                    dataTable.Rows.Add(
                         skinNode.Attributes["MaSkin"].Value,
                         skinNode.Attributes["Ten"].Value,
                         skinNode.Attributes["Thumbnail"].Value,
@@ -126,8 +122,7 @@ namespace DAO
                         skinNode.ChildNodes.Item(0).Attributes["Den"].Value,
                         skinNode.ChildNodes.Item(1).ChildNodes[0].Attributes["MaQuanCo"].Value,
                         skinNode.ChildNodes.Item(1).ChildNodes[0].Attributes["HinhAnh"].Value
-                    };
-                    rows.Add(values);
+                    );
                 }
                 return dataTable;
             }
@@ -146,7 +141,6 @@ namespace DAO
         {
             try
             {
-                string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
                 XmlNodeList skinNodes = xmlDocument.GetElementsByTagName("SKIN");
@@ -176,7 +170,6 @@ namespace DAO
         {
             try
             {
-                string fProgramRoot  = AppDomain.CurrentDomain.BaseDirectory;
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
                 XmlNodeList skinNodes = xmlDocument.GetElementsByTagName("SKIN");

@@ -29,7 +29,7 @@ namespace DAO
             //Duyệt để lấy đường dẫn tt thông số chương trình theo tbchon
             foreach (XmlNode itemNodeDuLieu in xmlNodeList)
             {
-                if (this.field == (itemNodeDuLieu.Attributes["Ten"].Value))
+                if (this.field == itemNodeDuLieu.Attributes["Ten"].Value)
                 {
                     foreach (XmlElement itemNode in itemNodeDuLieu.ChildNodes)
                     {
@@ -142,8 +142,6 @@ namespace DAO
         //Get all thiết lập người dùng
         public DataTable getAllTHIETLAPNGUOIDUNG_DAO()
         {
-            string appPath;
-            appPath = AppDomain.CurrentDomain.BaseDirectory;
 
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.Load(fileName);
@@ -176,8 +174,6 @@ namespace DAO
         //Get all thiết lập hệ thống
         public DataTable getAllTHIETLAPHETHONG_DAO()
         {
-            string appPath;
-            appPath = AppDomain.CurrentDomain.BaseDirectory;
 
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.Load(fileName);
@@ -210,8 +206,6 @@ namespace DAO
         {
             try
             {
-                string appPath;
-                appPath = AppDomain.CurrentDomain.BaseDirectory;
 
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
@@ -244,8 +238,6 @@ namespace DAO
         {
             try
             {
-                string appPath;
-                appPath = AppDomain.CurrentDomain.BaseDirectory;
 
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(fileName);
