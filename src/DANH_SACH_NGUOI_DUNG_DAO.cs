@@ -168,7 +168,7 @@ namespace DAO
                 XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("NGUOI_DUNG");
 
                 //Lấy đối tượng XMLNode maxcđ
-                XmlNode xmlNode = GetNode(xmlNodeList, "MaSo", Object.Maso);
+                XmlNode xmlNode = GLOBAL_METHOD.GetNode(xmlNodeList, "MaSo", Object.Maso);
                 // MaSo and the KET_QUA and LUU_TRU children are left unchanged by an update.
                 xmlNode.Attributes["NickName"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Nickname);
                 xmlNode.Attributes["MatKhau"].Value = EncryptAndDecrypt.EncryptAndDecrypt.EncryptString(Object.Matkhau);
@@ -205,7 +205,7 @@ namespace DAO
                 XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("NGUOI_DUNG");
 
                 //Lấy đối tượng XMLNode maxcđ
-                XmlNode xmlNode = GetNode(xmlNodeList, "MaSo", Object.Maso);
+                XmlNode xmlNode = GLOBAL_METHOD.GetNode(xmlNodeList, "MaSo", Object.Maso);
                 XmlNode xmlNodeParent = xmlNode.ParentNode;
                 // Both branches remove the node from its direct parent, so the result does not
                 // depend on the grandparent name.
@@ -221,28 +221,6 @@ namespace DAO
             {
                 return 0;
             }
-        }
-
-        /// <summary>
-        /// Lấy XML node theo name và value
-        /// </summary>
-        private XmlNode GetNode(XmlNodeList xmlNodeList, string xmlAttributeName, string xmlAttributeValue)
-        {
-            XmlNode xmlNode = null;
-            //Hàm duyệt at thực hiện theo lần lượt để đảm báo nếu tìm thấy 
-            //thì xml node hiện tại sẽ được đưa về thẳng bên ngoài hàm
-            foreach (XmlNode item in xmlNodeList)
-            {
-                // Every node in the list must carry the attribute, otherwise the indexer returns
-                // null and this throws; the first match wins, so duplicate keys hide later
-                // entries.
-                if (EncryptAndDecrypt.EncryptAndDecrypt.DecryptString(item.Attributes[xmlAttributeName].Value) == xmlAttributeValue)
-                {
-                    xmlNode = item;
-                    break;
-                }
-            }
-            return xmlNode;
         }
     }
 }
